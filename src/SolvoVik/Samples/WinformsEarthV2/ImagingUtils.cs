@@ -30,7 +30,7 @@ namespace SolvoVik.Samples.WinformsEarthV2
 			IntPtr hdcDest = g.GetHdc();
 			// The DC is still held here, so the screen DC has to be released and ReleaseHdc called
 			// before g.Dispose.
-			BitBlt(hdcDest, 0, 0, bmp.Width, bmp.Height, hdcSrc, 0, 0, (int)CopyPixelOperation.SourceCopy);
+			BitBlt(hdcDest, 0, 0, bmp.Width, bmp.Height, hdcSrc, SystemInformation.VirtualScreen.X, SystemInformation.VirtualScreen.Y, (int)CopyPixelOperation.SourceCopy);
 
 			ReleaseDC(System.IntPtr.Zero, hdcSrc);
 			g.ReleaseHdc(hdcDest);
