@@ -18,7 +18,6 @@ namespace SolvoVik.Samples.WinformsEarthV2
 		public Form1()
 		{
 			this.panel.Dock = DockStyle.Left;
-			this.panel.Width = 110;
 			this.panel.Controls.AddRange(new Control[] { this.lat_label, this.lon_label, this.zoom_label, this.lat_box, this.lon_box });
 			this.addButton("Go", this.go);
 			this.addButton("USA", delegate { this.moveTo(MapPosition.USA()); });
