@@ -27,7 +27,7 @@ namespace SolvoVik.Samples.WinformsEarthV2
 			this.map_box.Dock = DockStyle.Fill;
 			this.Controls.Add(this.map_box);
 			this.Controls.Add(this.panel);
-			this.ClientSize = new Size(750, 500);
+			this.ClientSize = new Size(840, 480);
 			this.FormClosed += delegate { this.position.save(); };
 			this.showPosition();
 		}
