@@ -25,6 +25,7 @@ public class FormTests
 	
 	static Form1 click(Form1 form, string text)
 	{
+		// Mono's PictureBox throws while the last map still loads.
 		while (form.map_box.Image == form.map_box.InitialImage)
 		{
 			Application.DoEvents();
