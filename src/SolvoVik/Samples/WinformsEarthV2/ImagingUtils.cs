@@ -40,14 +40,14 @@ namespace SolvoVik.Samples.WinformsEarthV2
 		}
 		
 		/// <summary>
-		/// The control's handle is created if it has none yet. Only the pixels its window DC shows
+		/// The control's handle is created if it has none yet. Only the pixels its client DC shows
 		/// now are copied.
 		/// </summary>
 		public static Image GetControlImageCapture(Control ctrl)
 		{
-			IntPtr hdcSrc = GetDC(ctrl.Handle);
+			Bitmap bmp = new Bitmap(ctrl.ClientSize.Width, ctrl.ClientSize.Height);
 			
-			Bitmap bmp = new Bitmap(ctrl.Width, ctrl.Height);
+			IntPtr hdcSrc = GetDC(ctrl.Handle);
 			Graphics g = Graphics.FromImage(bmp);
 			
 			IntPtr hdcDest = g.GetHdc();
