@@ -8,7 +8,7 @@ namespace SolvoVik.Samples.WinformsEarthV2
 	class MapPosition
 	{
 		private const string CVE_KEY_ROOT = "Software\\SolvoVik\\WinformsEarth";
-		private RegistryKey CVE_key;
+		private RegistryKey key;
 		
 		public double lat;
 		public double lon;
@@ -32,20 +32,20 @@ namespace SolvoVik.Samples.WinformsEarthV2
 		/// </summary>
 		public MapPosition()
 		{
-			CVE_key = Registry.CurrentUser.OpenSubKey(CVE_KEY_ROOT, true);
+			key = Registry.CurrentUser.OpenSubKey(CVE_KEY_ROOT, true);
 			
-			if (CVE_key == null)
+			if (key == null)
 			{
-				CVE_key = Registry.CurrentUser.CreateSubKey(CVE_KEY_ROOT);
+				key = Registry.CurrentUser.CreateSubKey(CVE_KEY_ROOT);
 			}
 			
-			if (CVE_key.GetValue("bm_last_lat") != null)
+			if (key.GetValue("bm_last_lat") != null)
 			{
 				// Values are parsed with the current culture, the same way save writes them. A
 				// missing longitude or zoom value throws here.
-				this.setPosition(Double.Parse((String)CVE_key.GetValue("bm_last_lat")),
-				                 Double.Parse((String)CVE_key.GetValue("bm_last_lon")),
-				                 Int32.Parse((String)CVE_key.GetValue("bm_last_zoom")));
+				this.setPosition(Double.Parse((String)key.GetValue("bm_last_lat")),
+				                 Double.Parse((String)key.GetValue("bm_last_lon")),
+				                 Int32.Parse((String)key.GetValue("bm_last_zoom")));
 			}
 			else
 			{
@@ -57,14 +57,14 @@ namespace SolvoVik.Samples.WinformsEarthV2
 		}
 		
 		/// <summary>
-		/// Only instances made by the parameterless constructor hold a key; on a preset CVE_key is
+		/// Only instances made by the parameterless constructor hold a key; on a preset key is
 		/// null.
 		/// </summary>
 		public void save()
 		{
-			CVE_key.SetValue("bm_last_lat",this.lat.ToString());
-			CVE_key.SetValue("bm_last_lon",this.lon.ToString());
-			CVE_key.SetValue("bm_last_zoom",this.zoom.ToString());
+			key.SetValue("bm_last_lat",this.lat.ToString());
+			key.SetValue("bm_last_lon",this.lon.ToString());
+			key.SetValue("bm_last_zoom",this.zoom.ToString());
 		}
 		
 		public void updateLabels(Label lat_label, Label lon_label, Label zoom_label)
